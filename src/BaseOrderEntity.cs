@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using GALREVAN.Framework.Entities;
 using GALREVAN.Framework.Entities.Interfaces;
 using GALREVAN.Framework.Entities.Metadata;
-using GALREVAN.Framework.Extensions;
 using GALREVAN.BaseService.Entities.Enums;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

@@ -1,7 +1,7 @@
 using Newtonsoft.Json;
 using GALREVAN.Framework.Entities;
 using GALREVAN.Framework.Entities.Enums;
-using GALREVAN.Metadata.Entities;
+using GALREVAN.Framework.Entities.Metadata;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -1,4 +1,3 @@
-using GALREVAN.Framework.Constants;
 using GALREVAN.Framework.Entities;
 using GALREVAN.Framework.Entities.Interfaces;
 using GALREVAN.Framework.Entities.Metadata;
