@@ -123,9 +123,7 @@ namespace GALREVAN.BaseService.Entities
             }
             set
             {
-                // Narrows the value to a byte before storing it in the int Status. An enum value
-                // above 255 would wrap around, for example 256 would become 0.
-                Status = (byte)value;
+                Status = (int)value;
             }
         }
 
