@@ -65,7 +65,7 @@ namespace GALREVAN.Framework.Entities.Enums
 namespace GALREVAN.Framework.DB
 {
     /// <summary>Base of a table class; src/ calls none of its members.</summary>
-    public abstract class BaseTable<T> where T : BaseTable<T>
+    public abstract class BaseTable<T>
     {
     }
 }
