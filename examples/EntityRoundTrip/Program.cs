@@ -76,22 +76,13 @@ using (var db = new BaseServiceDbContext(options))
         $"MetadataContent={partner.MetadataContent} MetadataJson={partner.MetadataJson}");
     var link = db.PartnerUsers.Single();
     Show<ResPartnerMapUserEntity>($"Id={link.Id} ApplicationId={link.ApplicationId}");
-}
 
-// The schema that EnsureCreated made: its tables, and the columns of the partner table.
-List<string> Names(string sql, string value)
-{
-    using var command = connection.CreateCommand();
-    command.CommandText = sql;
-    command.Parameters.AddWithValue("$value", value);
-    using var reader = command.ExecuteReader();
-    var names = new List<string>();
-    while (reader.Read())
-        names.Add(reader.GetString(0));
-    return names;
+    // The schema that EnsureCreated made: its tables, and the columns of the partner table.
+    var tables = db.Database.SqlQuery<string>($"SELECT name AS Value FROM sqlite_master WHERE type = {"table"} ORDER BY name");
+    Console.WriteLine("Tables: " + string.Join(", ", tables));
+    var columns = db.Database.SqlQuery<string>($"SELECT name AS Value FROM pragma_table_info({"ResPartner"})");
+    Console.WriteLine("ResPartner columns with Active: " + string.Join(", ", columns.Where(c => c.Contains("Active"))));
 }
-Console.WriteLine("Tables: " + string.Join(", ", Names("SELECT name FROM sqlite_master WHERE type = $value ORDER BY name", "table")));
-Console.WriteLine("ResPartner columns with Active: " + string.Join(", ", Names("SELECT name FROM pragma_table_info($value)", "ResPartner").Where(c => c.Contains("Active"))));
 
 var comment = new Comment { ObjectType = new string('x', 21) };
 var errors = new List<ValidationResult>();
